@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+namespace TrackerMobile
+{
+    /// <summary>
+    /// The order of members sets their integer values.
+    /// </summary>
+    public enum Pages
+    {
+        MainUser,
+        MainAdmin,
+        WhereUser,
+        Settings,
+        Reports,
+        AdminUtils,
+        WhoWhere
+    }
+}

@@ -1,0 +1,11 @@
+namespace Core.Models
+{
+    /// <summary>
+    /// Date is the zero value, so an unset switcher type means Date.
+    /// </summary>
+    public enum SwitcherType
+    {
+        Date,
+        Location
+    }
+}
