@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using Core;
-using TrackerMobile.Extensions;
 using Xamarin.Forms;
 using XLabs.Forms.Mvvm;
 using Core.Services;
@@ -104,7 +103,7 @@ namespace TrackerMobile
         {
             var client = new TrackerClient();
             var result = await client.Login(username, password);
-            if (result.StatusCode == 200)
+            if ((int)result.StatusCode == 200)
             {
                 IdentityContext.Set(result.Data);
                 Identity = new IdentityModel { UserName = username, Password = password };
@@ -119,7 +118,7 @@ namespace TrackerMobile
             }
             // For 400 responses the server's own error description is shown; if its content cannot
             // be parsed, a fixed parse-error text is used instead.
-            if (result.StatusCode == 400 && result.Exception != null)
+            if ((int)result.StatusCode == 400 && result.Exception != null)
             {
                 ApiExceptionContent exception = null;
                 try

@@ -1,4 +1,3 @@
-using XLabs.Platform.Device;
 using Xamarin.Forms;
 using Core.Helpers;
 

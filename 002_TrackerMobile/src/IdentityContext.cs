@@ -1,10 +1,5 @@
 using Newtonsoft.Json;
-using XLabs.Serialization;
 using Xamarin.Forms;
-using XLabs.Ioc;
-using XLabs.Platform.Device;
-using Xamarin.Auth;
-using XLabs.Serialization.Json;
 using Newtonsoft.Json.Converters;
 
 namespace TrackerMobile

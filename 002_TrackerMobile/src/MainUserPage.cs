@@ -252,7 +252,6 @@ namespace TrackerMobile
                 MarkerType = MarkerType.Circle,
                 MarkerSize = Device.OnPlatform(3, 4, 3),
 
-                Smooth = false,
                 BrokenLineThickness = Device.OnPlatform(2, 3, 2),
                 StrokeThickness = Device.OnPlatform(2, 3, 2),
 
@@ -267,7 +266,6 @@ namespace TrackerMobile
                 MarkerType = MarkerType.Circle,
                 MarkerSize = Device.OnPlatform(3, 4, 3),
 
-                Smooth = false,
                 BrokenLineThickness = Device.OnPlatform(2, 3, 2),
                 StrokeThickness = Device.OnPlatform(2, 3, 2),
 
@@ -281,7 +279,6 @@ namespace TrackerMobile
                 MarkerType = MarkerType.Circle,
                 MarkerSize = Device.OnPlatform(3, 4, 3),
 
-                Smooth = false,
                 BrokenLineThickness = Device.OnPlatform(2, 3, 2),
                 StrokeThickness = Device.OnPlatform(2, 3, 2),
 

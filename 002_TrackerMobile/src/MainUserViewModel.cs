@@ -157,6 +157,7 @@ namespace TrackerMobile
                 day.eventText = day.@event.TextRepresentation();
             }
 
+            Utils.SetProperty("PersonInfo", MyPersonInfo);
             await Navigation.PushAsync<MonthDetailViewModel>((vm, page) =>
             {
                 vm.Init( MyPersonInfo );

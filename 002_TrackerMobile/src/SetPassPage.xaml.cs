@@ -179,9 +179,10 @@ namespace TrackerMobile
             this._passes = await TrackerAPI.GetTempPassesData(year, month, day, (int)this._personWithPass.id);
             if (this._passes != null)
             {
-                // Names are sorted here, but SetPassData indexes the unsorted passes list with the
-                // picker index.
-                var passes = new List<string>(_passes.Select(p => p.name).OrderBy(p => p));
+                // The passes are sorted by name, so the picker index also indexes this list in
+                // SetPassData.
+                this._passes = this._passes.OrderBy(p => p.name).ToList();
+                var passes = new List<string>(_passes.Select(p => p.name));
                 // This entry sits at index 0, so pass names start at index 1.
                 passes.Insert(0, "Не назначен");
                 this.PassNames = passes;            

@@ -75,6 +75,12 @@ namespace TrackerMobile
 		public static Color SecondaryTextColor = Color.FromHex("#FFFFFF");
 		public static Color BackgroundTextColor = Color.FromHex("#FFFFFF");
 		public static Color NavigationBarTextColor = Color.FromHex("#FFFFFF");
+		public static Color WeekendColor = LightGrayColor;
+		public static Color NotWorkingColor = MediumGrayColor;
+		public static Color CorrectColor = GreenColor;
+		public static Color WorkingColor = BlueColor;
+		public static Color PassColor = PrimaryColor;
+		public static string EmptyDayStr = "--";
 		public static double MediumFontSize = Device.OnPlatform(13d, 16d, 10d);
 		public static double LargeFontSize = 16;
 		public static double TitleFontSize = 51;

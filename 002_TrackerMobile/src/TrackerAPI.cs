@@ -141,6 +141,15 @@ namespace TrackerMobile
 
             return person;
         }
+        /// <summary>
+        /// The time from start to finish ("HH:mm"); zero when either is missing.
+        /// </summary>
+        public static TimeSpan CalculateCustomTime(string start, string finish)
+        {
+            TimeSpan startTime, finishTime;
+            return TimeSpan.TryParse(start, out startTime) && TimeSpan.TryParse(finish, out finishTime) ? finishTime - startTime : TimeSpan.Zero;
+        }
+
         public static async Task<List<PersonName>> GetUsers()
         {
             var result = await client.GetUserNames();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.CustomEventArgs;
 using Core.Models;
 using Core.Views;
 using OxyPlot;

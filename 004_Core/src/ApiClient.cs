@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Core.Logging;
 using Core.Services;
-using Core.ViewModels;
 using Polly;
 using ModernHttpClient;
 using Xamarin.Forms;

@@ -46,7 +46,7 @@ namespace Core
         {
             try
             {
-                this.BaseUrl = "http://tracker.example";
+                this.BaseUrl = Environment.GetEnvironmentVariable("TRACKER_BASE_URL") ?? "http://tracker.example";
 
                 Logging.Logger.Trace("Environment set.");
             }

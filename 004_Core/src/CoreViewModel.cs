@@ -10,7 +10,6 @@ using System.Collections.Generic;
 
 using XLabs.Forms.Mvvm;
 
-using XLabs.Forms.Behaviors;
 using Core.Logging;
 using Core.Services;
 using Core.Models;

@@ -14,3 +14,25 @@ namespace Core
         public bool Locked;
     }
 }
+
+namespace Core
+{
+    public static class TapLockExtensions
+    {
+        /// <summary>
+        /// False while a tap is being handled; otherwise takes the lock.
+        /// </summary>
+        public static bool AcquireTapLock(this ITapLock tapLock)
+        {
+            if (tapLock.TapLockVars.Locked)
+                return false;
+            tapLock.TapLockVars = new TapLockVars { Locked = true };
+            return true;
+        }
+
+        public static void ReleaseTapLock(this ITapLock tapLock)
+        {
+            tapLock.TapLockVars = new TapLockVars { Locked = false };
+        }
+    }
+}

@@ -62,5 +62,15 @@ namespace Core.Models
         }
 
         public bool IsHoliday { get; set; }
+
+        public string start1 { get; set; }
+        public string finish1 { get; set; }
+        public WorkEvent @event { get; set; }
+
+        public double workTimeInPercent { get; set; }
+        public Xamarin.Forms.Color workTimeColor { get; set; }
+        public string workTime { get; set; }
+        public double dayTime { get; set; }
+        public string eventText { get; set; }
     }
 }

@@ -40,6 +40,8 @@ namespace Core.Models
 
 		public int[] daysToWork{ get; set; }
 
+		public ObservableCollectionFast<Day> workDays { get { return days; } }
+
 
  
 

@@ -6,6 +6,9 @@ namespace Core.Models
     public enum SwitcherType
     {
         Date,
-        Location
+        Location,
+        Individual,
+        User,
+        Day
     }
 }

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace TrackerMobile
+{
+	public partial class AdminUtilsPage : ContentPage
+	{
+		[Hockey]
+		public AdminUtilsPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

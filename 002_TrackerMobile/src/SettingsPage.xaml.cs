@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace TrackerMobile
+{
+	public partial class SettingsPage : ContentPage
+	{
+		[Hockey]
+		public SettingsPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,34 @@
+// Stand-in for Acr.UserDialogs, which no registry serves for this build: with no screen, a toast
+// or loading text is written to standard output, and the last toast is kept.
+using System;
+
+namespace Acr.UserDialogs
+{
+    public class UserDialogs
+    {
+        public static UserDialogs Instance { get; private set; } = new UserDialogs();
+
+        public string LastToast { get; private set; }
+
+        public static void Init(Android.App.Activity activity)
+        {
+            Instance = new UserDialogs();
+        }
+
+        public void Toast(string text)
+        {
+            LastToast = text;
+            Console.WriteLine("toast: " + text);
+        }
+
+        public void ShowLoading(string title)
+        {
+            Console.WriteLine("loading: " + title);
+        }
+
+        public void HideLoading()
+        {
+            Console.WriteLine("loading hidden");
+        }
+    }
+}
