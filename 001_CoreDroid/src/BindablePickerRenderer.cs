@@ -5,8 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using System.ComponentModel;
 using Core.Droid.Helpers;
-using Android.Text;
-using Android.Text.Method;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
 

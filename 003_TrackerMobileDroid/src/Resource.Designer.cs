@@ -5,6 +5,35 @@ namespace TrackerMobile.Droid {
 	
 	public partial class Resource {
 		
+		public class Drawable {
+			
+			/// <summary>Drawable resource 'icon'.</summary>
+			public const int icon = 2130837504;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
+		public class Layout {
+			
+			/// <summary>Layout resource 'Tabbar'.</summary>
+			public const int Tabbar = 2130903040;
+			
+			/// <summary>Layout resource 'Toolbar'.</summary>
+			public const int Toolbar = 2130903041;
+			
+			static Layout() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Layout() {
+			}
+		}
+		
 		public class String {
 			
 			/// <summary>String resource 'mr_button_content_description'.</summary>
@@ -174,6 +203,22 @@ namespace TrackerMobile.Droid {
 			}
 			
 			private String() {
+			}
+		}
+		
+		public class Style {
+			
+			/// <summary>Style resource 'MyTheme'.</summary>
+			public const int MyTheme = 2131165184;
+			
+			/// <summary>Style resource 'SplashTheme'.</summary>
+			public const int SplashTheme = 2131165185;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
 			}
 		}
 	}
