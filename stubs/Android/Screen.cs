@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms.Platform.Android
@@ -14,7 +15,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         static readonly object gate = new object();
         static readonly List<AlertArguments> alerts = new List<AlertArguments>();
-        static readonly HashSet<Page> watched = new HashSet<Page>();
+        static readonly ConditionalWeakTable<Page, object> watched = new ConditionalWeakTable<Page, object>();
         static bool listening;
         static Application application;
         static Page shown;
@@ -109,7 +110,11 @@ namespace Xamarin.Forms.Platform.Android
             {
                 bool added;
                 lock (gate)
-                    added = watched.Add(page);
+                {
+                    added = !watched.TryGetValue(page, out _);
+                    if (added)
+                        watched.Add(page, null);
+                }
                 if (added)
                     page.PropertyChanged += OnContainerChanged;
             }
