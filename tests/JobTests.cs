@@ -30,7 +30,7 @@ namespace Tests
             Assert.IsType<LoginViewPage>(Host.Device.Page);
 
             Launch("ivanov", "iv-pass");
-            var page = WaitPage<MainUserPage>();
+            WaitPage<MainUserPage>();
             Assert.IsType<MasterDetailPage>(Host.Device.MainPage);
         }
 

@@ -83,9 +83,6 @@ namespace XLabs.Enums
 {
     public enum ImageOrientation
     {
-        ImageToLeft,
-        ImageOnTop,
-        ImageToRight,
-        ImageOnBottom
+        ImageToLeft
     }
 }
