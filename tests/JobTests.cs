@@ -113,6 +113,7 @@ namespace Tests
             Assert.Equal(new[] { "08:00", "12:00", "13:00" }, Items<DayEvent>(list).Select(e => e.dateEvent));
             Assert.Equal(DateTimeHelper.GetFullDateName(Today), page.Title);
 
+            Press(Find<Button>(page));
             PickDate(page.FindByName<DatePicker>("Calendar"), PreviousMonth.AddDays(9));
             WaitFor(() => page.Title == DateTimeHelper.GetFullDateName(PreviousMonth.AddDays(9)), "the picked day: " + page.Title);
             Assert.Equal(new[] { "09:20", "18:00" }, Items<DayEvent>(list).Select(e => e.dateEvent));
