@@ -97,7 +97,7 @@ namespace Tests
         /// </summary>
         static void Settle()
         {
-            var mark = Mark;
+            int mark;
             do
             {
                 mark = Mark;
@@ -192,10 +192,11 @@ namespace Tests
             return page;
         }
 
+        public static Page Master => Host.Device.Run(() => ((MasterDetailPage)Host.Device.MainPage).Master);
+
         public static void SelectMenu(string text)
         {
-            var menu = Host.Device.Run(() => ((MasterDetailPage)Application.Current.MainPage).Master);
-            Select(Find<ListView>(menu), item => ((TrackerMobile.MenuItem)item).MenuText == text);
+            Select(Find<ListView>(Master), item => ((TrackerMobile.MenuItem)item).MenuText == text);
         }
 
         /// <summary>

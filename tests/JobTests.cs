@@ -214,7 +214,7 @@ namespace Tests
         {
             Launch("ivanov", "iv-pass");
             var main = WaitPage<MainUserPage>();
-            var menu = (MenuViewModel)Host.Device.Run(() => ((MasterDetailPage)Host.Device.MainPage).Master.BindingContext);
+            var menu = (MenuViewModel)Host.Device.Run(() => Master.BindingContext);
             Assert.Equal(new[] { "Трекер", "Кто где?", "Настройки", "Выход" }, menu.MenuItems.Select(m => m.MenuText));
             SelectMenu("Настройки");
             WaitPage<SettingsPage>();
@@ -230,7 +230,7 @@ namespace Tests
 
             Launch("admin", "adm-pass");
             WaitPage<MainAdminPage>();
-            menu = (MenuViewModel)Host.Device.Run(() => ((MasterDetailPage)Host.Device.MainPage).Master.BindingContext);
+            menu = (MenuViewModel)Host.Device.Run(() => Master.BindingContext);
             Assert.Equal(6, menu.MenuItems.Count);
         }
 

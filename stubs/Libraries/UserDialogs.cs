@@ -1,5 +1,5 @@
 // Stand-in for Acr.UserDialogs, which no registry serves for this build: with no screen, a toast
-// or loading text is written to standard output, and the last toast is kept.
+// or loading text is written to standard output.
 using System;
 
 namespace Acr.UserDialogs
@@ -8,8 +8,6 @@ namespace Acr.UserDialogs
     {
         public static UserDialogs Instance { get; private set; } = new UserDialogs();
 
-        public string LastToast { get; private set; }
-
         public static void Init(Android.App.Activity activity)
         {
             Instance = new UserDialogs();
@@ -17,7 +15,6 @@ namespace Acr.UserDialogs
 
         public void Toast(string text)
         {
-            LastToast = text;
             Console.WriteLine("toast: " + text);
         }
 
