@@ -152,12 +152,8 @@ namespace Tests
             return Host.Device.Run(() => list.ItemsSource?.Cast<T>().ToList() ?? new List<T>());
         }
 
-        /// <summary>
-        /// Types into the page's search bar, as a person does: not within the first second.
-        /// </summary>
         public static void Search(Page page, string text)
         {
-            System.Threading.Thread.Sleep(1100);
             Host.Device.Run(() => Find<SearchBar>(page).Text = text);
         }
 

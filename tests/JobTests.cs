@@ -32,6 +32,8 @@ namespace Tests
             Launch("ivanov", "iv-pass");
             WaitPage<MainUserPage>();
             Assert.IsType<MasterDetailPage>(Host.Device.MainPage);
+            lock (Core.Logging.Logger.Logs)
+                Assert.Contains(Core.Logging.Logger.Logs, l => l.Contains("CALLING : " + Url + "/api/overall/"));
         }
 
         [Fact]
@@ -94,6 +96,10 @@ namespace Tests
             WaitFor(() => Items<Day>(list).Count == DateTime.DaysInMonth(PreviousMonth.Year, PreviousMonth.Month), "previous month's days");
             Assert.Equal(MonthTitle(PreviousMonth), page.Title);
 
+            var cell = Host.Device.Run(() => (ViewCell)list.ItemTemplate.CreateContent());
+            Host.Device.Run(() => cell.BindingContext = new Day { dateTime = new DateTime(2024, 2, 29), summaryResult = "08:00" });
+            Assert.Equal("29 февраля", Find<Label>(cell.View).Text);
+
             Select(list, d => ((Day)d).day == 10);
             var day = WaitPage<DayDetailsPage>();
             WaitFor(() => Items<DayEvent>(Find<ListView>(day)).Count == 2, "the day's events");
@@ -148,6 +154,9 @@ namespace Tests
             SelectMenu("Кто где?");
             var page = WaitPage<WhoWherePage>();
             var list = Find<ListView>(page);
+            var mark = Mark;
+            Host.Device.Run(() => list.BeginRefresh());
+            WaitFor(() => Items<PersonLocation>(list).Select(p => p.personName).SequenceEqual(new[] { "Иванов Иван" }), "the shown site refreshed");
             Host.Device.Run(() => Find<Picker>(page).SelectedIndex = 0);
             WaitFor(() => Items<PersonLocation>(list).Select(p => p.personName).SequenceEqual(new[] { "Петрова Мария" }), "site 181");
             Host.Device.Run(() => Find<Picker>(page).SelectedIndex = 1);
@@ -157,7 +166,7 @@ namespace Tests
             Search(page, "петр");
             WaitFor(() => Items<PersonLocation>(list).Count == 0, "search");
 
-            var mark = Mark;
+            mark = Mark;
             Host.Device.Run(() => list.BeginRefresh());
             WaitLine(mark, l => l.StartsWith("GET /api/location/?locationId=179"), "refresh");
         }
@@ -166,10 +175,15 @@ namespace Tests
         public void SettingsChangeReloadsTheMainScreenWithTheNewMethod()
         {
             Launch("ivanov", "iv-pass");
-            WaitPage<MainUserPage>();
+            var main = WaitPage<MainUserPage>();
+            WaitFor(() => Items<Day>(Find<ListView>(main)).Count == Today.Day, "the month loaded");
+            Config.Instance.ViewMethod = 3;
+            var mark = Mark;
             SelectMenu("Настройки");
             var page = WaitPage<SettingsPage>();
-            var mark = Mark;
+            Assert.Equal(3, Find<Picker>(page).SelectedIndex);
+            System.Threading.Thread.Sleep(1000);
+            Assert.DoesNotContain(LinesSince(mark), l => l.StartsWith("GET /api/overall/"));
             Host.Device.Run(() => Find<Picker>(page).SelectedIndex = 2);
             WaitLine(mark, l => l.StartsWith("GET /api/overall/") && l.Contains("method=2&"), "reload with method 2");
             Host.Device.Run(() => Find<Picker>(page).SelectedIndex = 0);
@@ -265,9 +279,13 @@ namespace Tests
                 Press(SwitcherButton(page, "LeftButton"));
                 var toast = offline ? "toast: A network problem has occured. Please try again." : "toast: Error requesting data from server.";
                 Assert.True(Host.Device.WaitFor(() => LinesSince(mark).Contains(toast), TimeSpan.FromSeconds(40)), toast);
-                WaitFor(() => !viewModel.IsBusy, "busy cleared");
+                Assert.True(Host.Device.WaitFor(() => !viewModel.IsBusy, TimeSpan.FromSeconds(4)), "busy cleared");
                 if (offline)
                     Assert.DoesNotContain(LinesSince(mark), l => l.StartsWith("GET "));
+                CrossConnectivity.Current = new Connectivity();
+                StartServer();
+                Press(SwitcherButton(page, "LeftButton"));
+                WaitFor(() => SwitcherButton(page, "TitleButton").Text == MonthTitle(PreviousMonth), "the month after the failure");
             }
         }
 

@@ -71,7 +71,7 @@ namespace TrackerMobile
 
         /// <summary>
         /// async void: callers do not wait for it, so overlapping day switches can finish out of
-        /// order, and the last one to finish sets the list and the Current* values.
+        /// order; a load whose day the switcher no longer shows is dropped.
         /// </summary>
         [Hockey]
         public async void GetAttendanceData(int year, int month, int day)
@@ -81,6 +81,8 @@ namespace TrackerMobile
 
             //Получение содержимого из сервиса
             List<PersonAttendance> listPersons = await TrackerAPI.GetAttendanceData(year, month, day);
+            if (DaySwitcher.Year != year || DaySwitcher.Month != month || DaySwitcher.Day != day)
+                return;
             // The search is a case-insensitive substring match on name, applied on the client
             // after every fetch; a blank search keeps every row.
             if (!string.IsNullOrWhiteSpace(SearchText) && listPersons != null && listPersons.Count > 0)

@@ -105,10 +105,10 @@ namespace TrackerMobile
 
 		public void FillUsersData(List<Person> persons)
 		{
-			if(persons != null)
+			// The month shown is taken from the caller's own row; a list without it is kept out like
+			// no data.
+			if(persons != null && persons.Any(x => x.isMe))
 			{
-				// The month shown is taken from the caller's own row; with no isMe row,
-				// FillMonthSwitcher gets null and throws.
 				MyPersonInfo = persons.FirstOrDefault(x => x.isMe );
 
 				Persons = new ObservableCollectionFast<Person>(persons);

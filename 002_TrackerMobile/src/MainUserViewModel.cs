@@ -113,7 +113,7 @@ namespace TrackerMobile
         {
             foreach (Day day in MyPersonInfo.workDays)
             {
-                TrackerAPI.CalculateCustomTime(day.start1, day.finish1);
+                day.workTime = TrackerAPI.CalculateCustomTime(day.start1, day.finish1).ToString(@"hh\:mm");
 
                 if (day.@event.IsHolidayOrWeekend())
                 {
@@ -169,19 +169,23 @@ namespace TrackerMobile
         {
             // Data is fetched here and again in FillPersonDays, so one month change makes two
             // requests.
-            MyPersonInfo = await TrackerAPI.GetPersonData( year, month, personId );
+            var person = await TrackerAPI.GetPersonData( year, month, personId );
 
-            if (MyPersonInfo != null)
+            // With no data the month shown stays, and only the busy flag is cleared.
+            if (person != null)
             {
+                MyPersonInfo = person;
                 FillPersonDays(MyPersonInfo);
                 FillMonthSwitcher( MyPersonInfo );
                 FillGraphData(MyPersonInfo);
             }
+            else
+                IsBusy = false;
         }
 
         public async void FillPersonDays(Person person)
         {
-            MyPersonInfo = await TrackerAPI.GetPersonData(person.year, person.month, person.personId);
+            MyPersonInfo = await TrackerAPI.GetPersonData(person.year, person.month, person.personId) ?? person;
 
             if (MyPersonInfo != null)
             {

@@ -54,15 +54,12 @@ namespace TrackerMobile
                 }
             }
             // Inverse of the getter: index 0 or any out-of-range index stores 6, and 1 to 5 store
-            // as-is; "ResetViewMethod" is sent only when the index differs from the last one set
-            // here.
+            // as-is; "ResetViewMethod" is sent only when the index differs from the one the
+            // stored method shows as.
             [Hockey]
 			set
 			{
-                // The comparison uses the cached field, not the getter, so on first use setting
-                // index 0 matches the field default and neither writes the config nor sends the
-                // message.
-                if (_selectedViewMethod != value)
+                if (SelectedViewMethod != value)
                 {
                     _selectedViewMethod = value;
                     switch (value)

@@ -32,8 +32,8 @@ namespace TrackerMobile
 
         public WhoWhereViewModel()
 		{
-            // Pull-to-refresh reloads the site last chosen in the picker.
-            this.OnRefreshActionCommand = () => this.GetLocationData(this.CurrentLocation);
+            // Pull-to-refresh reloads the site the picker shows, the default one until another is chosen.
+            this.OnRefreshActionCommand = () => this.GetLocationData(this.locationId);
 		}
 
 		public ObservableCollectionFast<PersonLocation> Persons

@@ -121,10 +121,10 @@ namespace Core
 				// The cast assumes the handler returns StreamContent; any other HttpContent type
 				// would throw here.
 				var entity = (StreamContent)imageResult.Content;
-				var stream = await entity.ReadAsStreamAsync ();
-				// The same stream is handed back on every call of the factory, so the image can be
-				// read from it only once.
-				result = ImageSource.FromStream (() => stream);
+				var bytes = await entity.ReadAsByteArrayAsync ();
+				// Each call of the factory gets its own stream over the bytes, so the image can be
+				// read again.
+				result = ImageSource.FromStream (() => new MemoryStream (bytes));
 			} else {
 				// Any non-success status, including the GatewayTimeout placeholder after exhausted
 				// retries, gives a null ImageSource.
@@ -222,8 +222,8 @@ namespace Core
 			var result = default(T);
 			string fullUrl = $"{this._baseUrl}{url}";
 
-			// Built once outside the lambda, so every Polly attempt and any repeat after sign-in
-			// sends this same content object.
+			// Built once outside the lambda; PostWithRetries sends a fresh copy of its bytes on every
+			// Polly attempt and any repeat after sign-in.
 			var content =  new FormUrlEncodedContent(nameValueCollection);				
 
 			return await Invoke<T> (async () => {				
@@ -440,13 +440,21 @@ namespace Core
 			if (timeout > 0)
 				client.Timeout = TimeSpan.FromSeconds (timeout);
 			
+			// The body is read once; each attempt sends its own copy, as a sent content may be read
+			// to its end or disposed.
+			var body = await content.ReadAsByteArrayAsync ();
 			var result = await Polly.
 				Policy.Handle<Exception>()
 				.WaitAndRetryAsync(retries, retryAttempt => TimeSpan.FromSeconds(retryAttempt)) // linear back-off: 1, 2, 3 etc
-			    .ExecuteAsync(() => client.PostAsync(fullUrl, content));
+			    .ExecuteAsync(() => {
+					var attempt = new ByteArrayContent (body);
+					foreach (var header in content.Headers)
+						attempt.Headers.TryAddWithoutValidation (header.Key, header.Value);
+					return client.PostAsync(fullUrl, attempt);
+				});
 
-			// The repeat after sign-in posts the same HttpContent instance again, so this relies
-			// on that content being readable a second time.
+			// The repeat after sign-in passes the same HttpContent again, whose bytes are buffered
+			// by the read above.
 			if (result.StatusCode == System.Net.HttpStatusCode.Unauthorized && !isRetryAfterLogin && !SkipAuthFailureRetry) {
 				//try to relogin
 				var result2 = await RetryLogin ();

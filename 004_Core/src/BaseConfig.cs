@@ -21,7 +21,9 @@ namespace Core
         {
             get
             {
-                return BaseUrl.Substring( 0, BaseUrl.LastIndexOf( '/' ) );
+                // An address with no path (its last slash inside "//") is already the base.
+                var slash = BaseUrl.LastIndexOf( '/' );
+                return slash > BaseUrl.IndexOf( "//" ) + 1 ? BaseUrl.Substring( 0, slash ) : BaseUrl;
             }
         }
 

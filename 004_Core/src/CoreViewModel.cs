@@ -69,6 +69,7 @@ namespace Core
 		}
 
 		static bool isBusy;
+		static int busyChanges;
 		protected virtual void raisePropertyChanged([CallerMemberName] string propertyName = null)
 		{
 			OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
@@ -88,6 +89,7 @@ namespace Core
 				lock (isBusyLock) {
 					if (isBusy != value) {
 						isBusy = value;
+						var change = ++busyChanges;
 						raisePropertyChanged ("IsBusy");
 
 						// Show and Hide run on the main thread after the lock is released, so the
@@ -98,11 +100,11 @@ namespace Core
 								Logger.Trace ("Showing busy indicator","IsBusy");
 
 								loadingService.Show("Загрузка...");
-								// If still busy after five seconds, the flag is cleared and the
-								// overlay hidden without raising a property change, so bindings
-								// keep showing true until the next change.
+								// If still busy after five seconds with no change since, the flag is
+								// cleared and the overlay hidden without raising a property change,
+								// so bindings keep showing true until the next change.
 								await Task.Delay(5000);
-								if(isBusy){
+								if(isBusy && change == busyChanges){
 
 									isBusy = false;
 

@@ -59,8 +59,7 @@ namespace Core
 
         public static string GetShortTimeSpan(this TimeSpan timespan)
         {
-            // Format "m" is not a valid TimeSpan format and throws FormatException.
-            return timespan.ToString("m") + " мин";
+            return (int)timespan.TotalMinutes + " мин";
         }
     }
 }

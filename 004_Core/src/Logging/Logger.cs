@@ -12,8 +12,8 @@ namespace Core.Logging
 	{
 
 		/// <summary>
-		/// Grows for the life of the process. List&lt;T&gt; is not synchronised, so concurrent
-		/// writers need their own locking.
+		/// Grows for the life of the process. List&lt;T&gt; is not synchronised, so Write locks it
+		/// for writers on several threads.
 		/// </summary>
 		private static List<string> _logs;  //are always upto date, even throughout app lifetime
 		public static List<string> Logs
@@ -42,11 +42,10 @@ namespace Core.Logging
 				var localTime = TimeZoneInfo.Local;
 			}
 			catch (Exception ex) {
-				//b/c batching it'll be time when sent not time when traced; so let's apply now
-				Message = String.Format("{0:h:mm:ss.fff} {1}", DateTime.Now, Message); 
-				Write(Message);
-
 			}
+			//b/c batching it'll be time when sent not time when traced; so let's apply now
+			Message = String.Format("{0:h:mm:ss.fff} {1}", DateTime.Now, Message); 
+			Write(Message);
 
 		}
 
@@ -106,7 +105,8 @@ namespace Core.Logging
 			}
 			// With storeInLogs false the message is not kept anywhere.
 			if (storeInLogs)
-				Logs.Add(message);
+				lock (Logs)
+					Logs.Add(message);
 
 		}
 

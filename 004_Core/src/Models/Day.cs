@@ -56,8 +56,7 @@ namespace Core.Models
         {
             get
             {
-                // This uses the current year, like SingleLineTemplate, not the stored year.
-                return new DateTime(DateTime.Now.Year, month, day);
+                return new DateTime(year, month, day);
             }
         }
 

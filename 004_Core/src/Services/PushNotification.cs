@@ -56,8 +56,6 @@ namespace Core.Services
             //loop through all the key value pairs
             foreach (var key in pushData.Keys)
 			{
-				// A null value throws NullReferenceException when it is converted to a string
-				// below.
 				var value = pushData[key];
 
 				//handle nested items by recursion
@@ -71,7 +69,7 @@ namespace Core.Services
 						loadAllData(nestedDict);
 				}
 				else
-					loadData(key.ToString(), value.ToString());
+					loadData(key.ToString(), value?.ToString());
 			}
 
 		}
@@ -113,9 +111,9 @@ namespace Core.Services
 					break;
 
 				default:
-					// Dictionary.Add throws on a duplicate key. For example, "Foo" at the top
-					// level and "foo" under "aps" both become "foo".
-					AdditionalInfo.Add(key, val);
+					// A repeated key, such as "Foo" at the top level and "foo" under "aps", keeps
+					// the last value.
+					AdditionalInfo[key] = val;
 					break;
 
 			}

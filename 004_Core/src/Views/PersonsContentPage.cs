@@ -22,7 +22,7 @@ namespace Core.Views
 		public static ObservableCollectionFast<T> _persons; 
 		string _updateScreenString;
 		const double _updateScreenTimer = 1000;
-		DateTime _updateScreenToken = DateTime.Now;
+		DateTime _updateScreenToken = DateTime.MinValue;
 		public PersonsContentPage() : base()
 		{
 			SetBinding(PersonsDataProperty, new Binding("Persons",

@@ -36,9 +36,7 @@ namespace Core.Views
                         case "Day":
                             {
                                 var model = (Day)this.BindingContext;
-                                // This uses the current year, not model.year. Day 29 of month 2
-                                // throws in a non-leap year.
-                                var date = new DateTime(DateTime.Now.Year, model.month, model.day);
+                                var date = new DateTime(model.year, model.month, model.day);
                                 var dateFormat = new CultureInfo("ru-RU");
                                 // The ru-RU culture gives Russian month names, for example "5
                                 // марта" ("5 March").
