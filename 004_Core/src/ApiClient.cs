@@ -240,8 +240,8 @@ namespace Core
                     result = JsonConvert.DeserializeObject<T>(body);
                 }
 
-                // Success is not set here, unlike the other methods, so callers of this method
-                // must check StatusCode or Exception rather than Success.
+                // Success is not listed here; the StatusCode setter sets it from the status, as it
+                // does for the other methods.
                 return new ApiResponse<T>
                 {
                     Data = result,
