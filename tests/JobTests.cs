@@ -154,7 +154,6 @@ namespace Tests
             SelectMenu("Кто где?");
             var page = WaitPage<WhoWherePage>();
             var list = Find<ListView>(page);
-            var mark = Mark;
             Host.Device.Run(() => list.BeginRefresh());
             WaitFor(() => Items<PersonLocation>(list).Select(p => p.personName).SequenceEqual(new[] { "Иванов Иван" }), "the shown site refreshed");
             Host.Device.Run(() => Find<Picker>(page).SelectedIndex = 0);
@@ -166,7 +165,7 @@ namespace Tests
             Search(page, "петр");
             WaitFor(() => Items<PersonLocation>(list).Count == 0, "search");
 
-            mark = Mark;
+            var mark = Mark;
             Host.Device.Run(() => list.BeginRefresh());
             WaitLine(mark, l => l.StartsWith("GET /api/location/?locationId=179"), "refresh");
         }

@@ -107,9 +107,10 @@ namespace TrackerMobile
 		{
 			// The month shown is taken from the caller's own row; a list without it is kept out like
 			// no data.
-			if(persons != null && persons.Any(x => x.isMe))
+			var me = persons?.FirstOrDefault(x => x.isMe );
+			if(me != null)
 			{
-				MyPersonInfo = persons.FirstOrDefault(x => x.isMe );
+				MyPersonInfo = me;
 
 				Persons = new ObservableCollectionFast<Person>(persons);
 

@@ -8,7 +8,6 @@ namespace TrackerMobile
     public class SettingsViewModel : CoreViewModel
     {
         private Person _myPersonInfo;
-        private int _selectedViewMethod;
 
         public SettingsViewModel()
         {
@@ -61,7 +60,6 @@ namespace TrackerMobile
 			{
                 if (SelectedViewMethod != value)
                 {
-                    _selectedViewMethod = value;
                     switch (value)
                     {
                         case 0:

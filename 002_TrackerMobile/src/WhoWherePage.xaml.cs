@@ -57,7 +57,6 @@ namespace TrackerMobile
             }
         }
 
-        public int CurrentLocation { get; set; }
 		public int SelectedLocation
 		{
 			get 
@@ -110,7 +109,6 @@ namespace TrackerMobile
 				}
                 this.IsBusy = true;
                 this.GetLocationData(this.locationId);
-                this.CurrentLocation = this.locationId;
                 raisePropertyChanged("SelectedLocation");
 			}
 		}
