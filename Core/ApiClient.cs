@@ -339,8 +339,8 @@ namespace Core
 				// looping.
 				if (result.StatusCode == System.Net.HttpStatusCode.Unauthorized && !isRetryAfterLogin && !SkipAuthFailureRetry) {
 					//try to relogin
-					var result2 = await RetryLogin ();                            
-					if (result2) {
+					var loggedIn = await RetryLogin ();                            
+					if (loggedIn) {
 						// if relogin succeeds repeat the previous request
 						return await GetWithRetries (fullUrl, retries, SkipAuthFailureRetry, isRetryAfterLogin: true);
 					}
@@ -372,8 +372,8 @@ namespace Core
 
 			if (result != null && result.StatusCode == System.Net.HttpStatusCode.Unauthorized && !isRetryAfterLogin && !SkipAuthFailureRetry) {
 				//try to relogin
-				var result2 = await RetryLogin ();                            
-				if (result2) {
+				var loggedIn = await RetryLogin ();                            
+				if (loggedIn) {
 					// if relogin succeeds repeat the previous request
 					return await SimpleGetWithRetries (fullUrl, retries, SkipAuthFailureRetry, isRetryAfterLogin: true);
 				}
@@ -457,8 +457,8 @@ namespace Core
 			// by the read above.
 			if (result.StatusCode == System.Net.HttpStatusCode.Unauthorized && !isRetryAfterLogin && !SkipAuthFailureRetry) {
 				//try to relogin
-				var result2 = await RetryLogin ();
-				if (result2) {
+				var loggedIn = await RetryLogin ();
+				if (loggedIn) {
 					// if relogin succeeds repeat the previous request
 					return await PostWithRetries (fullUrl, content, retries, SkipAuthFailureRetry, isRetryAfterLogin: true, timeout: timeout);
 				}

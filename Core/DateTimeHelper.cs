@@ -11,7 +11,7 @@ namespace Core
     {
         private static readonly System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("ru-RU");
 
-        public static DateTime SetDate(this string dateString)
+        public static DateTime ParseDate(this string dateString)
         {
             // Uses the current culture rather than the Russian one; invalid text throws
             // FormatException.

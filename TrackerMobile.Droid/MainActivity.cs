@@ -16,7 +16,6 @@ using Xamarin.Forms.Platform.Android;
 using Core.Logging;
 using Core.Helpers;
 using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
 using Android.Graphics;
 
 using Core;
@@ -62,14 +61,14 @@ namespace TrackerMobile.Droid
             int widthPixels = Resources.DisplayMetrics.WidthPixels;
             int heightPixels = Resources.DisplayMetrics.HeightPixels;
 
-            float density2 = Resources.DisplayMetrics.ScaledDensity;
+            float scaledDensity = Resources.DisplayMetrics.ScaledDensity;
             // Scaled density is rounded to a whole factor, so 2.625 becomes 3 and 1.5 becomes 2.
-            int densityDpi =  (int)(Math.Round(density2));
+            int scale = (int)(Math.Round(scaledDensity));
 
             Logger.Trace("--- App Start ---", "OnCreate");
             // Pixels are divided by that factor, so a 1080x1920 screen at factor 3 is reported as
             // 360x640.
-            UIHelper.SetDisplaySize(widthPixels / densityDpi, heightPixels / densityDpi, densityDpi);
+            UIHelper.SetDisplaySize(widthPixels / scale, heightPixels / scale, scale);
             LoadApplication(application);
         }
 	}

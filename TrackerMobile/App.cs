@@ -48,9 +48,9 @@ namespace TrackerMobile
 	        }
 	    }
 
-        public static void SetIsbusy(bool _isBusy, [System.Runtime.CompilerServices.CallerMemberName]string caller = null)
+        public static void SetIsBusy(bool _isBusy, [System.Runtime.CompilerServices.CallerMemberName]string caller = null)
         {
-            Logger.Trace(string.Format("{0} : Setting busy to : {1}", caller ?? string.Empty, _isBusy), "SetIsbusy");
+            Logger.Trace(string.Format("{0} : Setting busy to : {1}", caller ?? string.Empty, _isBusy), "SetIsBusy");
 
             Instance.IsBusy = _isBusy;
         }
@@ -108,7 +108,7 @@ namespace TrackerMobile
                 IdentityContext.Set(result.Data);
                 Identity = new IdentityModel { UserName = username, Password = password };
                 SaveIdentity();
-                return Constants.SuccessfullLogin;
+                return Constants.SuccessfulLogin;
             }
             // An authorization failure in the response body is reported as an invalid login,
             // whatever the status code.
@@ -168,7 +168,7 @@ namespace TrackerMobile
         {
             MainPage = new SplashPage();
             
-            var taskCancellationToken = false;
+            var dataReceived = false;
             List<Person> persons = null;
             DateTime date = DateTime.Now;
 
@@ -181,7 +181,7 @@ namespace TrackerMobile
                 {
                     for (int j = 0; j < 10; j++)
                     {
-                        if (taskCancellationToken)
+                        if (dataReceived)
                         {
                             return;
                         }
@@ -196,7 +196,7 @@ namespace TrackerMobile
                 persons = await TrackerAPI.GetAllPersonData(date.Year, date.Month);
                 // Setting this flag ends the timer early, so the main screen opens as soon as the
                 // data arrives.
-                taskCancellationToken = true;
+                dataReceived = true;
             });
 
             // Only the timer is awaited; if the fetch has not finished by then, persons is still

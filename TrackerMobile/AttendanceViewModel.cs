@@ -59,7 +59,7 @@ namespace TrackerMobile
         {
             GetAttendanceData(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
 
-            OnRefreshActionCommand = () =>
+            RefreshAction = () =>
             {
                 GetAttendanceData(CurrentYear, CurrentMonth, CurrentDay);
             };

@@ -69,8 +69,8 @@ namespace TrackerMobile
 		/// </summary>
 		protected async void logout()
 		{
-			var IsLogout = await DisplayAlertPrompt("Выход", "Вы уверены что хотите выйти?", "Выход", "Отменить");
-			if (IsLogout)
+			var confirmed = await DisplayAlertPrompt("Выход", "Вы уверены что хотите выйти?", "Выход", "Отменить");
+			if (confirmed)
 			{
 				Logger.Trace("Logging out", "logout");
 				App.Instance.LogOut();

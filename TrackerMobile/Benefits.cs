@@ -3,9 +3,9 @@ namespace TrackerMobile
 	/// <summary>
 	/// Reply wrapper for the category list; the result carries no extra fields.
 	/// </summary>
-	public class GetCatergoryListResponse
+	public class GetCategoryListResponse
 	{
-		public GetCatergoryListResponse()
+		public GetCategoryListResponse()
 		{
 		}
 		public GetCategoryListResult GetCategoryListResult {get; set;}

@@ -14,7 +14,7 @@ namespace TrackerMobile
         public static readonly string UserCredsKey = "tracker_user_creds1";
 
         public static readonly string AuthorizationFail = "invalid_grant";
-        public static readonly string SuccessfullLogin = "login_success";
+        public static readonly string SuccessfulLogin = "login_success";
         public static readonly int TrackerStartYear = 2014;
         /// <summary>
         /// Tolerance used to treat a day's hours as zero when choosing what to plot.

@@ -81,7 +81,7 @@ namespace TrackerMobile
             // On success the busy state is left on; the main screen build that follows replaces
             // this page.
             var loginResult = await App.Instance.Login(UserName, Password);
-            if (loginResult == Constants.SuccessfullLogin)
+            if (loginResult == Constants.SuccessfulLogin)
             {
                 App.Instance.BuildMainScreen();
             }
@@ -90,7 +90,7 @@ namespace TrackerMobile
                 // Both this view model and the app-wide flag are cleared, since the app flag may
                 // point at another view model.
                 IsBusy = false;
-                App.SetIsbusy(false, "ExecuteLoginCommand");
+                App.SetIsBusy(false, "ExecuteLoginCommand");
                 ErrorMessage = loginResult;
             }
         }

@@ -100,12 +100,12 @@ namespace TrackerMobile
             FillPersonData(MyPersonInfo.year, MyPersonInfo.month, MyPersonInfo.personId);
         }
 
-        Command _monthDetailPage;
-        public Command MonthDetailPage
+        Command _monthDetailPageCommand;
+        public Command MonthDetailPageCommand
         {
             get
             {
-                return _monthDetailPage ?? (_monthDetailPage = new Command(OpenMonthDetailPage));
+                return _monthDetailPageCommand ?? (_monthDetailPageCommand = new Command(OpenMonthDetailPage));
             }
         }
 
@@ -214,7 +214,7 @@ namespace TrackerMobile
                 Year = person.year,
                 LeftButtonImage = "chevron_left_blue.png",
                 RightButtonImage = "chevron_right_blue.png",
-                TitleClicked = MonthDetailPage,
+                TitleClicked = MonthDetailPageCommand,
                 LeftButtonClicked = new Command(DecreaseMonth),
                 RightButtonClicked = new Command(IncreaseMonth),
                 RightButtonIsEnabled = person.month != DateTime.Now.Month || person.year != DateTime.Now.Year

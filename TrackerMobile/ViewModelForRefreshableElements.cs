@@ -6,7 +6,7 @@ namespace TrackerMobile
     {
         protected Command onRefresh;
 		protected bool isViewRefreshing = false;
-        protected Action OnRefreshActionCommand { get; set; }
+        protected Action RefreshAction { get; set; }
 
         public Command OnRefresh
         {
@@ -15,8 +15,8 @@ namespace TrackerMobile
                 // The command is created once and reused on every later read.
                 return this.onRefresh ?? (this.onRefresh = new Command(() => {
                     this.IsViewRefreshing = true;
-                    if (this.OnRefreshActionCommand != null)
-                        this.OnRefreshActionCommand();
+                    if (this.RefreshAction != null)
+                        this.RefreshAction();
                     // The action may be async void, so this flag can turn off before the load has
                     // finished.
                     this.IsViewRefreshing = false;

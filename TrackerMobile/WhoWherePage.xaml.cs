@@ -33,7 +33,7 @@ namespace TrackerMobile
         public WhoWhereViewModel()
 		{
             // Pull-to-refresh reloads the site the picker shows, the default one until another is chosen.
-            this.OnRefreshActionCommand = () => this.GetLocationData(this.locationId);
+            this.RefreshAction = () => this.GetLocationData(this.locationId);
 		}
 
 		public ObservableCollectionFast<PersonLocation> Persons

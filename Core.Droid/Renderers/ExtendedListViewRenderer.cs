@@ -36,15 +36,15 @@ namespace Core.Droid.Renderers
 
 			// Configures only on first attach, and only once the native list exists.
 			if (e.OldElement == null && e.NewElement != null && Control != null) {
-				var div = (ExtendedListView)e.NewElement;
+				var listView = (ExtendedListView)e.NewElement;
 
-				if (div != null) {
+				if (listView != null) {
 					// A fully transparent selector hides the pressed and selected row highlight.
 					Control.Selector = new ShapeDrawable { Alpha = 0 };
 					// &= never turns the scrollbar back on; it only hides it when scrolling is
 					// disabled.
-					Control.VerticalScrollBarEnabled &= !div.DisableScroll;
-					disableScroll = div.DisableScroll;
+					Control.VerticalScrollBarEnabled &= !listView.DisableScroll;
+					disableScroll = listView.DisableScroll;
 				}
 				Control.LongClickable = false;
 			}

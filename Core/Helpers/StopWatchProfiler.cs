@@ -46,9 +46,9 @@ namespace Core.Helpers
 			// An unknown name, or a name with a single lap, yields -1 ticks for both values.
 			if (sws != null && sws.Count > 1)//need at least two stopwatches because the last one is still running
 			{
-				var filesystemSw = sws[sws.Count - 1];
-				filesystemSw.Stop();
-				var last = filesystemSw.Elapsed;
+				var lastLap = sws[sws.Count - 1];
+				lastLap.Stop();
+				var last = lastLap.Elapsed;
 				var summary = new TimeSpan(0);
 				foreach (var sw in sws)
 				{

@@ -25,7 +25,7 @@ namespace Core.Models
         public int month { get { return dateTime.Month; } set { dateTime = new DateTime(dateTime.Year, value, dateTime.Day); } }
         public int year { get { return dateTime.Year; } set { dateTime = new DateTime(value, dateTime.Month, dateTime.Day); } }
         public string summaryResult { get; set; }
-        public string date { get { return DateTimeHelper.GetDayWithMonthName(dateTime); } set { dateTime = DateTimeHelper.SetDate(value); } }
+        public string date { get { return DateTimeHelper.GetDayWithMonthName(dateTime); } set { dateTime = DateTimeHelper.ParseDate(value); } }
         public string dayAndMonthString { get { return DateTimeHelper.GetDayWithMonthName(dateTime); } }
 		/// <summary>
 		/// An empty or unparsable summaryResult gives the default DateTime, which means no time

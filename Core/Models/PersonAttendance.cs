@@ -20,12 +20,12 @@ namespace Core.Models
             // midnight.
             get { return dtFirstEventTime.Equals(new DateTime(0)) ? string.Empty: dtFirstEventTime.GetShortTimeFormat(); }
             // Parses with the current culture; text that cannot be parsed throws.
-            set { dtFirstEventTime = value.SetDate(); }
+            set { dtFirstEventTime = value.ParseDate(); }
         }
         public string startTime
         {
             get { return dtStartTime.Equals(new DateTime(0)) ? string.Empty : dtStartTime.GetShortTimeFormat(); }
-            set { dtStartTime = value.SetDate(); }
+            set { dtStartTime = value.ParseDate(); }
         }
 
         public DateTime dtStartTime { get; set; }

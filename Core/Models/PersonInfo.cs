@@ -93,7 +93,7 @@ namespace Core.Models
 
 		public string personName { get { return Name; } set { Name = value; } }
 
-		public string timeEnter { get { return dateTime.ToString("HH:mm"); } set { dateTime = DateTimeHelper.SetDate(value); } }
+		public string timeEnter { get { return dateTime.ToString("HH:mm"); } set { dateTime = DateTimeHelper.ParseDate(value); } }
 
 		public DateTime dateTime{ get; set; }
 

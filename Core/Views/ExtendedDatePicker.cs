@@ -33,10 +33,10 @@ namespace Core.Views
 				p.month = d.Month;
 				p.day = d.Day;
 
-				var page = BindingContext as CoreViewModel;
+				var viewModel = BindingContext as CoreViewModel;
 				this.BackgroundColor = Styles.GreenColor;
-				page.IsBusy = true;
-				page.Init(p);
+				viewModel.IsBusy = true;
+				viewModel.Init(p);
 			}
 		}
 	}

@@ -10,7 +10,7 @@ namespace Core.Views
 	{
 
 		/// <summary>
-		/// This is a separate property named "BackgroundColor". The member at line 97 hides the
+		/// This is a separate property named "BackgroundColor". The property below hides the
 		/// inherited BackgroundColor, so a value set through this type goes to this property and
 		/// not to the base one.
 		/// </summary>

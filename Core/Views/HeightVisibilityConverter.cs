@@ -17,8 +17,8 @@ namespace Core.Views
 		public object Convert (object value, Type targetType, object parameter, CultureInfo culture)
 		{
 			try{
-				var jsonSource = value != null && !string.IsNullOrWhiteSpace(value.ToString());
-				return jsonSource ? int.Parse((parameter??99).ToString()) : 0;
+				var hasText = value != null && !string.IsNullOrWhiteSpace(value.ToString());
+				return hasText ? int.Parse((parameter??99).ToString()) : 0;
 			}
 			catch{
 				return 5;

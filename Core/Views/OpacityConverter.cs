@@ -18,8 +18,8 @@ namespace Core.Views
 			{
 				// true gives full opacity and false gives 0.4. Null or a non-bool fails the cast
 				// and falls back to 1.0.
-				var cast =  (bool)value;
-				return (cast ? 1.0 : .4);
+				var isEnabled = (bool)value;
+				return (isEnabled ? 1.0 : .4);
 			}
 			catch
 			{

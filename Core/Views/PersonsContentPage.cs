@@ -13,7 +13,7 @@ namespace Core.Views
 	/// </summary>
 	public class PersonsContentPage<T> : ContentPage where T:INameable
 	{
-		public BindableProperty PersonsDataProperty = BindableProperty.Create("Persons", typeof(object), typeof(PersonsContentPage<T>), null, BindingMode.OneWay, null, UsersChanged);
+		public BindableProperty PersonsDataProperty = BindableProperty.Create("Persons", typeof(object), typeof(PersonsContentPage<T>), null, BindingMode.OneWay, null, PersonsChanged);
 
 		public ExtendedListView usersListView;
 		/// <summary>
@@ -21,8 +21,8 @@ namespace Core.Views
 		/// </summary>
 		public static ObservableCollectionFast<T> _persons; 
 		string _updateScreenString;
-		const double _updateScreenTimer = 1000;
-		DateTime _updateScreenToken = DateTime.MinValue;
+		const double _updateScreenDelay = 1000;
+		DateTime _lastKeyTime = DateTime.MinValue;
 		public PersonsContentPage() : base()
 		{
 			SetBinding(PersonsDataProperty, new Binding("Persons",
@@ -35,7 +35,7 @@ namespace Core.Views
 		/// A null value is ignored and the previous list stays. A new list resets the view to
 		/// unfiltered.
 		/// </summary>
-		static void UsersChanged(BindableObject bindable, object oldValue, object newValue)
+		static void PersonsChanged(BindableObject bindable, object oldValue, object newValue)
 		{
 			if (newValue != null)
 			{
@@ -51,7 +51,7 @@ namespace Core.Views
 		/// </summary>
 		public void OnSearchTextChanged(object sender, TextChangedEventArgs e)
 		{
-			if (DateTime.Now > _updateScreenToken.AddMilliseconds(_updateScreenTimer))
+			if (DateTime.Now > _lastKeyTime.AddMilliseconds(_updateScreenDelay))
 			{
 				_updateScreenString = e.NewTextValue;
 				Device.BeginInvokeOnMainThread(UpdateScreenAsync);
@@ -59,7 +59,7 @@ namespace Core.Views
 			else
 			{
 				_updateScreenString = e.NewTextValue;
-				_updateScreenToken = DateTime.Now;
+				_lastKeyTime = DateTime.Now;
 			}
 		}
 		/// <summary>
@@ -67,8 +67,8 @@ namespace Core.Views
 		/// </summary>
 		async void UpdateScreenAsync()
 		{
-			_updateScreenToken = DateTime.Now;
-			while (DateTime.Now < _updateScreenToken.AddMilliseconds(_updateScreenTimer))
+			_lastKeyTime = DateTime.Now;
+			while (DateTime.Now < _lastKeyTime.AddMilliseconds(_updateScreenDelay))
 			{
 				await Task.Delay(100);
 			}

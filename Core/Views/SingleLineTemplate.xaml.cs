@@ -37,10 +37,10 @@ namespace Core.Views
                             {
                                 var model = (Day)this.BindingContext;
                                 var date = new DateTime(model.year, model.month, model.day);
-                                var dateFormat = new CultureInfo("ru-RU");
+                                var russianCulture = new CultureInfo("ru-RU");
                                 // The ru-RU culture gives Russian month names, for example "5
                                 // марта" ("5 March").
-                                this.BindingContext = new SingleLine { Left = date.ToString("d MMMM", dateFormat), Right = model.summaryResult };
+                                this.BindingContext = new SingleLine { Left = date.ToString("d MMMM", russianCulture), Right = model.summaryResult };
                                 break;
                             }
                         case "DayEvent":

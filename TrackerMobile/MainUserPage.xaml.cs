@@ -63,11 +63,11 @@ namespace TrackerMobile
             // Null updates are ignored, so the previous chart stays until new data arrives.
             if (newValue == null) return;
 
-            var arg = ((MainUserPage)bindable);
+            var page = (MainUserPage)bindable;
 
             _graphData = newValue as WorkHoursGraphData;
 
-            arg.UpdateGraphData(newValue);
+            page.UpdateGraphData(newValue);
         }
 
         public static readonly BindableProperty PersonInfoProperty
@@ -84,11 +84,11 @@ namespace TrackerMobile
             // A null person leaves daysInMonth unchanged.
             if (newValue == null) return;
             
-            var arg = ((MainUserPage)bindable);
+            var page = (MainUserPage)bindable;
 
             if (newValue != null)
             {
-                arg.daysInMonth = DateTime.DaysInMonth(((Person)newValue).year, ((Person)newValue).month);
+                page.daysInMonth = DateTime.DaysInMonth(((Person)newValue).year, ((Person)newValue).month);
             }
 
         }
@@ -229,15 +229,15 @@ namespace TrackerMobile
 
             // Light gridlines at every even hour strictly between 0 and maxY; maxY 11 gives 2, 4,
             // 6, 8, 10.
-            var xExtraGridlines = new List<double>();
+            var yExtraGridlines = new List<double>();
             for (double i = 0; i <= maxY; i += 2)
             {
                 if (i > 0 && i < maxY)
                 {
-                    xExtraGridlines.Add(i);
+                    yExtraGridlines.Add(i);
                 }
             }
-            axisY.ExtraGridlines = xExtraGridlines.ToArray();
+            axisY.ExtraGridlines = yExtraGridlines.ToArray();
           
             // set axis
             plotModel.Axes.Add(axisX);

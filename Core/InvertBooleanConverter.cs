@@ -7,9 +7,9 @@ namespace Core
 	/// <summary>
 	/// Inverts a boolean binding value; other values pass through unchanged
 	/// </summary>
-	public class InvertBoolenConverter : IValueConverter
+	public class InvertBooleanConverter : IValueConverter
 	{
-		public InvertBoolenConverter()
+		public InvertBooleanConverter()
 		{
 		}
 		/// <summary>
