@@ -229,7 +229,7 @@ namespace Core
 			return await Invoke<T> (async () => {				
 				// isLogin sets SkipAuthFailureRetry, so a rejected sign-in request does not itself
 				// start RetryLogin again.
-				var response = await this.PostWithRetries(fullUrl, content, retries:5, SkipAuthFailureRetry:isLogin, isRetryAfterLogin:false, timeout:DefaultTimeoutInSeconds);
+				var response = await this.PostWithRetries(fullUrl, content, retries: retryMax, SkipAuthFailureRetry:isLogin, isRetryAfterLogin:false, timeout:DefaultTimeoutInSeconds);
                 ApiException ex = null;
                 string body = string.Empty;
                 if (!response.IsSuccessStatusCode)
@@ -279,7 +279,7 @@ namespace Core
 
                 // Uploads get 60 seconds per attempt instead of the 20-second default, since image
                 // bodies are larger.
-                var response = await this.PostWithRetries(fullUrl, form, retries: 5, SkipAuthFailureRetry:false, isRetryAfterLogin:false, timeout:60);
+                var response = await this.PostWithRetries(fullUrl, form, retries: retryMax, SkipAuthFailureRetry:false, isRetryAfterLogin:false, timeout:60);
                 string body = string.Empty;
                 ApiException ex = null;
                 var result = default(T);

@@ -48,7 +48,7 @@ namespace Core
         {
             try
             {
-                this.BaseUrl = Environment.GetEnvironmentVariable("TRACKER_BASE_URL") ?? "http://tracker.example";
+                this.BaseUrl = Environment.GetEnvironmentVariable("TRACKER_BASE_URL") ?? Constants.TrackerHost;
 
                 Logging.Logger.Trace("Environment set.");
             }

@@ -206,9 +206,7 @@ namespace Core
 
 					return  results [index];
 				} else {
-					object rez = buttons [index];
-
-					return (T)rez;
+					return (T)(object)buttons [index];
 				}
 			} else {
 				// Cancel, destruction or dismissing the sheet gives default(T), null for strings.

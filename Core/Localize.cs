@@ -50,8 +50,7 @@ namespace Core
 			// The culture is captured once, when the class is first touched, so a later device
 			// culture change is not seen. ILocalize must already be registered by then. A missing
 			// key yields null.
-			string ret = resmgr.GetString(key, ci);
-			return ret;
+			return resmgr.GetString(key, ci);
 		}
 	}
 }

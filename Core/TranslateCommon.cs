@@ -87,7 +87,7 @@ namespace Core
             if( string.IsNullOrWhiteSpace( key ) )
                 return key;
 
-            ResourceManager resmgr = new ResourceManager ("Core.Resx.CommonStrings", typeof (TranslateCommonExtension).GetTypeInfo ().Assembly);
+            ResourceManager resmgr = new ResourceManager (TranslateCommonExtension.ResourceId, typeof (TranslateCommonExtension).GetTypeInfo ().Assembly);
 
             var translation = resmgr.GetString (key, ci);
 

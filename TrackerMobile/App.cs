@@ -103,7 +103,7 @@ namespace TrackerMobile
         {
             var client = new TrackerClient();
             var result = await client.Login(username, password);
-            if ((int)result.StatusCode == 200)
+            if (result.StatusCode == System.Net.HttpStatusCode.OK)
             {
                 IdentityContext.Set(result.Data);
                 Identity = new IdentityModel { UserName = username, Password = password };
@@ -118,7 +118,7 @@ namespace TrackerMobile
             }
             // For 400 responses the server's own error description is shown; if its content cannot
             // be parsed, a fixed parse-error text is used instead.
-            if ((int)result.StatusCode == 400 && result.Exception != null)
+            if (result.StatusCode == System.Net.HttpStatusCode.BadRequest && result.Exception != null)
             {
                 ApiExceptionContent exception = null;
                 try
@@ -362,7 +362,7 @@ namespace TrackerMobile
 			var page = ViewFactory.CreatePage(pageInitialiser);			
 		    Navigation = new ExtendedNavigationPage(page)
 		    {
-		        BarTextColor = Color.White,
+		        BarTextColor = Styles.NavigationBarTextColor,
 		        BarBackgroundColor = Styles.GreenColor
 		    };
 		    return Navigation;

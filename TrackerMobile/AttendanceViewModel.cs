@@ -117,7 +117,7 @@ namespace TrackerMobile
                 RightButtonImage = "chevron_right_white.png",
                 LeftButtonClicked = new Command(DecreaseDay),
                 RightButtonClicked = new Command(IncreaseDay),
-                RightButtonIsEnabled = (day == DateTime.Now.Day && month == DateTime.Now.Month && year == DateTime.Now.Year) ? false : true,
+                RightButtonIsEnabled = day != DateTime.Now.Day || month != DateTime.Now.Month || year != DateTime.Now.Year,
                 BackgroundColor = Styles.BlueColor
             };
         }

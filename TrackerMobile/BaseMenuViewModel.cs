@@ -117,7 +117,7 @@ namespace TrackerMobile
 				var navPage = page as NavigationPage;
 				if (navPage != null)
 				{
-					page = ((NavigationPage)page).CurrentPage;
+					page = navPage.CurrentPage;
 					var viewModel = page.BindingContext as Core.CoreViewModel;
 					if (viewModel != null)
 					{

@@ -152,7 +152,6 @@ namespace TrackerMobile
                 }
 
                 day.dayTime = day.summaryHours;
-                day.workTime = day.workTime;
 
                 day.eventText = day.@event.TextRepresentation();
             }

@@ -57,7 +57,7 @@ namespace TrackerMobile
                     // The chosen day is written into the shared person object, so the day screen's
                     // Init gets the month and the day together.
                     MyPersonInfo.day = SelectedDay.day;
-                    Utils.SetProperty<Person>("PersonInfo", MyPersonInfo);
+                    Utils.SetProperty("PersonInfo", MyPersonInfo);
                     try
                     {
                         // The tap lock keeps a fast double tap from pushing two day screens; it is

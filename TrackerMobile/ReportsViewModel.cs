@@ -7,7 +7,7 @@ namespace TrackerMobile
 {
     public class ReportsViewModel : CoreViewModel
     {
-        private ReportsViewModel.ReportInfo _selectedItem; 
+        private ReportInfo _selectedItem; 
 
         public ReportsViewModel()
         {

@@ -206,8 +206,8 @@ namespace TrackerMobile
 			LogoImage = CreateStyle<Image>(new Dictionary<BindableProperty, object>
 			{
 				{ Image.SourceProperty, "main_logo.png"},
-				{ VisualElement.HeightRequestProperty, Device.OnPlatform((int)60, (int)80, 60)},		
-                { VisualElement.WidthRequestProperty, Device.OnPlatform((int)280, (int)300, 280)},
+				{ VisualElement.HeightRequestProperty, Device.OnPlatform(60, 80, 60)},		
+                { VisualElement.WidthRequestProperty, Device.OnPlatform(280, 300, 280)},
             });
 
 	        BaseGrid = CreateStyle<Grid>(new Dictionary<BindableProperty, object>
@@ -291,7 +291,7 @@ namespace TrackerMobile
 
 	        GreenButton = CreateStyle<ExtendedButton>(new Dictionary<BindableProperty, object>
 	        {
-		        { VisualElement.HeightRequestProperty, Device.OnPlatform((int)30, (int)40, 30)}, 
+		        { VisualElement.HeightRequestProperty, Device.OnPlatform(30, 40, 30)}, 
 		        { VisualElement.WidthRequestProperty, 280}, 
 		        { Button.TextColorProperty, Color.White }, 
 		        { VisualElement.BackgroundColorProperty, GreenColor}, 

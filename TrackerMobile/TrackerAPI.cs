@@ -109,11 +109,7 @@ namespace TrackerMobile
         /// </summary>
         public static async Task<ApiResponse<bool>> SetPass(string date, string userId, int passId = -1)
         {
-
-            var result  = await client.SetPass(date, userId, passId);
-
-
-            return  result;
+            return await client.SetPass(date, userId, passId);
         }
         public static async Task<Person> GetPersonData(int year, int month, double personId = 0)
         {

@@ -50,45 +50,39 @@ namespace TrackerMobile
 
 		public async Task<ApiResponse<List<PersonName>>> GetUserNames ()
 		{
-			var url = string.Format ("/api/searchuser/getusernames");
-			var data = await GetAsync<List<PersonName>> (url);
-			return data;
+			var url = "/api/searchuser/getusernames";
+			return await GetAsync<List<PersonName>> (url);
 		}
 
 		public async Task<ApiResponse<List<Person>>> GetPersonData(int year, int month)
 		{
 			var url = string.Format("/api/overall/?year={0}&month={1}&method={2}&resultType={3}&evaluateHoursForToday=false", year, month, Config.Instance.ViewMethod, RESULT_TYPE);
-			var data = await GetAsync<List<Person>>(url);
-			return data;
+			return await GetAsync<List<Person>>(url);
 		}
 
 		public async Task<ApiResponse<List<PersonAttendance>>> GetAttendanceData(int year, int month, int day)
 		{
 			var url = string.Format("/api/attendance/?year={0}&month={1}&day={2}&method={3}&resultType={4}", year, month, day, Config.Instance.ViewMethod, RESULT_TYPE);
-			var data = await GetAsync<List<PersonAttendance>>(url);
-			return data;
+			return await GetAsync<List<PersonAttendance>>(url);
 		}
 
 		public async Task<ApiResponse<List<Pass>>> GetAssignedPassesData (int year, int month)
 		{
 			// Month is not zero-padded, so March 2024 is sent as "2024-3".
 			var url = string.Format ("/api/pass/assignedPasses?date={0}-{1}", year, month);
-			var data = await GetAsync<List<Pass>>(url);
-			return data;
+			return await GetAsync<List<Pass>>(url);
 		}
 
 		public async Task<ApiResponse<List<TempPass>>> GetTempPassesData (int year, int month, int day, int userId)
 		{
 			var url = string.Format ("/api/pass/temppass?date={0}-{1}-{2}&userId={3}", year, month, day, userId);
-			var data = await GetAsync<List<TempPass>>(url);
-			return data;
+			return await GetAsync<List<TempPass>>(url);
 		}
 
 		public async Task<ApiResponse<List<PersonWithPass>>> GetPersonsWithPassData ()
 		{
-			var url = string.Format ("/api/setup/allusers");
-			var data = await GetAsync<List<PersonWithPass>>(url);
-			return data;
+			var url = "/api/setup/allusers";
+			return await GetAsync<List<PersonWithPass>>(url);
 		}
 
 		public async Task<ApiResponse<bool>> SetPass (string date, string userId, int passId=-1)
@@ -99,37 +93,31 @@ namespace TrackerMobile
 			// The default -1 is sent as the literal "-1" when no pass id is given.
 			formData.Add(new KeyValuePair<string, string>("passObjectId", passId.ToString()));
 			
-			var result = await PostFormAsync<bool>("/api/pass/save", formData, false);
-			
-			return result;
+			return await PostFormAsync<bool>("/api/pass/save", formData, false);
 		}
 
 		public async Task<ApiResponse<PersonDetails>> GetPersonDetails(int year, int month, int day, int personId)
 		{
 			var url = string.Format ("/api/personDetails/?year={0}&month={1}&day={2}&personId={3}&method={4}&resultType={5}", year, month, day, personId, Config.Instance.ViewMethod, RESULT_TYPE);
-			var data = await GetAsync<PersonDetails>(url);
-			return data;
+			return await GetAsync<PersonDetails>(url);
 		}
 
 		public async Task<ApiResponse<List<PersonLocation>>> GetPersonLocation(int userId)
 		{
 			var url = string.Format("/api/searchuser/?userId={0}", userId);
-			var response = await GetAsync<List<PersonLocation>>(url);
-			return response;
+			return await GetAsync<List<PersonLocation>>(url);
 		}
 
 		public async Task<ApiResponse<List<PersonLocation>>> GetPersonsInLocation (int locationId)
 		{
 			var url = string.Format ("/api/location/?locationId={0}", locationId);
-			var response = await GetAsync<List<PersonLocation>>(url);
-			return response;
+			return await GetAsync<List<PersonLocation>>(url);
 		}
 
 		public async Task<ApiResponse<List<PersonLocation>>> GetSummaryReport(DateTime dateStart, DateTime dateEnd)
 		{
 			var url = string.Format("/api/report/?dateStart={0}&dateEnd={1}&method={2}&resultType={3}", GetEncodedDate(dateStart), GetEncodedDate(dateEnd), Config.Instance.ViewMethod, RESULT_TYPE);
-			var response = await GetAsync<List<PersonLocation>>(url);
-			return response;
+			return await GetAsync<List<PersonLocation>>(url);
 		}
 
 		private static string GetEncodedDate(DateTime date)
@@ -271,7 +259,7 @@ namespace TrackerMobile
 		/// Only exceptions are handled here; a non-success response from the base is returned
 		/// unchanged with no toast.
 		/// </summary>
-		public async override Task<HttpResponseMessage> GetWithRetries(string fullUrl, int retries = 5, bool skipAuthFailureRetry = false, bool isRetryAfterLogin = false)
+		public async override Task<HttpResponseMessage> GetWithRetries(string fullUrl, int retries = retryMax, bool skipAuthFailureRetry = false, bool isRetryAfterLogin = false)
 		{
 			HttpResponseMessage result = new HttpResponseMessage()
 			{

@@ -43,7 +43,7 @@ namespace TrackerMobile
 
 			// A new ResourceManager is made on every call. The base name differs from the one in
 			// Strings.Designer.cs, so both must point at the same embedded resource.
-			var temp = new ResourceManager("TrackerMobile.Resx.Strings", typeof(TranslateExtension).GetTypeInfo().Assembly);
+			var temp = new ResourceManager(TranslateExtension.ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
 			var localizedString = temp.GetString(key, ci);
 			// A missing key returns the key itself, so untranslated text shows up as its key.
 			return localizedString ?? key;

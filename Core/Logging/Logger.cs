@@ -36,13 +36,6 @@ namespace Core.Logging
 			// Area defaults to the caller's member name, so Trace("x") from Load reads "Load->x".
 			if (Area != null)
 				Message = Area + "->" + Message;
-			try {
-
-				//refrence will throw an exception, that's how we know
-				var localTime = TimeZoneInfo.Local;
-			}
-			catch (Exception ex) {
-			}
 			//b/c batching it'll be time when sent not time when traced; so let's apply now
 			Message = String.Format("{0:h:mm:ss.fff} {1}", DateTime.Now, Message); 
 			Write(Message);
