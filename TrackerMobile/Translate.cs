@@ -43,8 +43,8 @@ namespace TrackerMobile
 
 			// A new ResourceManager is made on every call. The base name differs from the one in
 			// Strings.Designer.cs, so both must point at the same embedded resource.
-			var temp = new ResourceManager(TranslateExtension.ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
-			var localizedString = temp.GetString(key, ci);
+			var resmgr = new ResourceManager(TranslateExtension.ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
+			var localizedString = resmgr.GetString(key, ci);
 			// A missing key returns the key itself, so untranslated text shows up as its key.
 			return localizedString ?? key;
 		}
@@ -76,8 +76,8 @@ namespace TrackerMobile
 				return string.Empty;
 			}
 
-			var temp = new ResourceManager(ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
-			string translation = temp.GetString(Text, ci);
+			var resmgr = new ResourceManager(ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
+			string translation = resmgr.GetString(Text, ci);
 
 			if (translation == null)
 			{

@@ -11,7 +11,7 @@ using static Tests.Driver;
 namespace Tests
 {
     /// <summary>
-    /// The rules and error paths the jobs rest on.
+    /// The rules and error paths that the screens rest on.
     /// </summary>
     public class RuleTests
     {

@@ -16,10 +16,10 @@ using static Tests.Driver;
 namespace Tests
 {
     /// <summary>
-    /// One test a job, run as the program runs: launched through MainActivity, against the
+    /// What the app does, run as the program runs: launched through MainActivity, against the
     /// tracker replacement.
     /// </summary>
-    public class JobTests
+    public class AppTests
     {
         static string MonthTitle(DateTime date) => DateTimeHelper.GetMonthNameWithYear(date);
 
