@@ -296,7 +296,7 @@ namespace TrackerMobile
 		            if (extPage != null)
 		            {
 		                Navigation = extPage;
-                        // this is a very ugly way of obtaining a reference to the underlying POXPlot model
+                        // this is a very ugly way of obtaining a reference to the underlying OxyPlot model
 		                if (Identity.IsAdmin)
 		                {
 		                    // For admins the plot page sits second in the navigation stack, above

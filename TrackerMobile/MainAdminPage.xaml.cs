@@ -7,7 +7,7 @@ namespace TrackerMobile
 {
 	public partial class MainAdminPage : PersonsContentPage<Person>
 	{
-    [HockeyAttribute]
+    [Hockey]
     public MainAdminPage ()
 		{
 			InitializeComponent();

@@ -119,7 +119,7 @@ namespace TrackerMobile
 		    
 		}
 
-    [HockeyAttribute]
+    [Hockey]
     public async void GetUsersData(int year, int month)
 		{
 			List<Person> all = await TrackerAPI.GetAllPersonData(year, month);
@@ -165,7 +165,7 @@ namespace TrackerMobile
 			CurrentMonth = person.month;
 		}
 
-    [HockeyAttribute]
+    [Hockey]
     public void DecreaseMonth()
 		{
 			IsBusy = true;
@@ -180,7 +180,7 @@ namespace TrackerMobile
 			}
 		}
 
-    [HockeyAttribute]
+    [Hockey]
     public void IncreaseMonth()
 		{
 			var today = DateTime.Now;

@@ -8,7 +8,7 @@ namespace TrackerMobile
 	/// </summary>
 	public partial class SplashPage : ContentPage
 	{
-    [HockeyAttribute]
+    [Hockey]
 		public SplashPage()
 		{
 			InitializeComponent();
