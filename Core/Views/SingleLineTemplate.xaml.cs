@@ -36,7 +36,7 @@ namespace Core.Views
                         case "Day":
                             {
                                 var model = (Day)this.BindingContext;
-                                var date = new DateTime(model.year, model.month, model.day);
+                                var date = model.workDate;
                                 var russianCulture = new CultureInfo("ru-RU");
                                 // The ru-RU culture gives Russian month names, for example "5
                                 // марта" ("5 March").
