@@ -193,10 +193,16 @@ namespace TrackerMobile
 
             var mainTask = Task.Run(async () =>
             {
-                persons = await TrackerAPI.GetAllPersonData(date.Year, date.Month);
-                // Setting this flag ends the timer early, so the main screen opens as soon as the
-                // data arrives.
-                dataReceived = true;
+                try
+                {
+                    persons = await TrackerAPI.GetAllPersonData(date.Year, date.Month);
+                }
+                finally
+                {
+                    // Setting this flag ends the timer early, so the main screen opens as soon as
+                    // the data arrives, or the login form as soon as the fetch fails.
+                    dataReceived = true;
+                }
             });
 
             // Only the timer is awaited; if the fetch has not finished by then, persons is still

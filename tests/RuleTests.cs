@@ -57,6 +57,15 @@ namespace Tests
         }
 
         [Fact]
+        public void PickerShowsASelectedItemSetBeforeItsItems()
+        {
+            Launch();
+            var picker = Host.Device.Run(() => new Core.Views.BindablePicker { SelectedItem = "Пропуск Б" });
+            Host.Device.Run(() => picker.ItemsSource = new[] { "Пропуск А", "Пропуск Б" });
+            Assert.Equal(1, picker.SelectedIndex);
+        }
+
+        [Fact]
         public void SwitchersStepAcrossTheYearEnd()
         {
             Launch("ivanov", "iv-pass");

@@ -33,7 +33,8 @@ namespace Core.Views
 
 		/// <summary>
 		/// Every change clears and rebuilds all entries, and a null source leaves the picker empty.
-		/// Items with the same ToString text appear twice.
+		/// Items with the same ToString text appear twice. A SelectedItem set before the entries
+		/// existed is shown once they do.
 		/// </summary>
 		static void OnItemsSourceChanged(BindableObject bindable, IEnumerable oldvalue, IEnumerable newvalue)
 		{
@@ -44,6 +45,8 @@ namespace Core.Views
 
 			foreach (var item in newvalue)
 				picker.Items.Add(item.ToString());
+			if (picker.SelectedItem != null)
+				picker.SelectedIndex = picker.Items.IndexOf(picker.SelectedItem.ToString());
 		}
 
 		void OnSelectedIndexChanged(object sender, EventArgs eventArgs)
