@@ -293,6 +293,7 @@ namespace Tests
         {
             Launch("admin", "adm-pass");
             WaitPage<MainAdminPage>();
+            Assert.Equal(Url, Config.Instance.BaseUrlBase);
             Assert.Equal(new[] { "Админов Андрей", "Иванов Иван", "Петрова Мария" }, TrackerAPI.GetUsers().Result.Select(u => u.name));
             var assigned = TrackerAPI.GetAssignedPassesData(Today.Year, Today.Month).Result.Single();
             Assert.Equal(("Петрова Мария", "Пропуск Б", Today), (assigned.userName, assigned.passName, assigned.dateTime.Date));

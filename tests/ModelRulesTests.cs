@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Core;
 using Core.Models;
 using Xunit;
 
@@ -21,6 +22,7 @@ namespace Tests
             Assert.Equal(8.5, new Day { summaryResult = "08:30" }.summaryHours);
             Assert.Equal(0, new Day { summaryResult = "" }.summaryHours);
             Assert.Equal(0, new Day { summaryResult = "не время" }.summaryHours);
+            Assert.Equal("90 мин", TimeSpan.FromMinutes(90).GetShortTimeSpan());
         }
 
         [Fact]
