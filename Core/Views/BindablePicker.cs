@@ -45,8 +45,7 @@ namespace Core.Views
 
 			foreach (var item in newvalue)
 				picker.Items.Add(item.ToString());
-			if (picker.SelectedItem != null)
-				picker.SelectedIndex = picker.Items.IndexOf(picker.SelectedItem.ToString());
+			OnSelectedItemChanged(picker, null, picker.SelectedItem);
 		}
 
 		void OnSelectedIndexChanged(object sender, EventArgs eventArgs)
